@@ -79,10 +79,10 @@ namespace UnityEngine
         {
             var c = new T { gameObject = this };
             // As Unity's serializer does, public lists and arrays start empty.
-            foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
-                if (f.GetValue(c) == null && f.FieldType.IsArray)
+            foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.GetValue(c) == null))
+                if (f.FieldType.IsArray)
                     f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
-                else if (f.GetValue(c) == null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+                else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                     f.SetValue(c, Activator.CreateInstance(f.FieldType));
             components.Add(c);
             return c;
