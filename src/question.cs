@@ -1,7 +1,7 @@
 using UnityEngine;
 using SQLite4Unity3d;
 
-public class question : MonoBehaviour {
+public class question {
 
 	/// <summary>
 	/// SQLite assigns id on insert; it is the row's primary key.
