@@ -45,4 +45,8 @@ public class DataService {
 		return _connection.Table<question> ().Where (x => x.id == num);
 	}
 
+	public void Close(){
+		_connection.Close ();
+	}
+
 }

@@ -25,6 +25,10 @@ public class ExistingDBScript : MonoBehaviour {
         
     }
 
+	void OnDestroy () {
+		if (ds != null) ds.Close ();
+	}
+
     /// <summary>
     /// Picks one topic database from levelN (1 to 12) and loads row num into the text fields.
     /// </summary>

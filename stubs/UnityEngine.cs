@@ -41,6 +41,7 @@ namespace UnityEngine
             pressed = null;
             if (load == null) return;
             int level = load is int n ? n : levels.FindIndex(l => l.name == (string)load);
+            foreach (var c in objects.SelectMany(o => o.components).Where(c => c.awoken).ToList()) Call(c, "OnDestroy");
             objects.Clear(); invokes.Clear(); load = null;
             Application.loadedLevel = level;
             levels[level].build();
