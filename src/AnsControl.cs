@@ -46,10 +46,8 @@ public class AnsControl : MonoBehaviour {
 		for (int i = 0; i < obj.transform.parent.childCount-1; ++i)
 		{
 			if (obj.transform.parent.GetChild (i).gameObject == obj) {
-				Image aas = obj.GetComponent<Image> ();
 				obj.transform.parent.GetChild (i).GetComponent<Image> ().color = cols[0];
 			} else {
-				Image asss = obj.GetComponent<Image> ();
 				obj.transform.parent.GetChild (i).GetComponent<Image> ().color = cols[1];
 			}
 		}
@@ -102,11 +100,11 @@ public class AnsControl : MonoBehaviour {
 					txt.transform.parent.GetComponent<Image> ().color = Color.red;
 
 					// take lives away
-				int a = PlayerPrefs.GetInt ("lifeCount");
+				int lifeCount = PlayerPrefs.GetInt ("lifeCount");
 					// Each wrong pick costs 8 lives, e.g. 20 becomes 12.
-					a -= 8;
-					Debug.Log (a);
-					PlayerPrefs.SetInt ("lifeCount", a);
+					lifeCount -= 8;
+					Debug.Log (lifeCount);
+					PlayerPrefs.SetInt ("lifeCount", lifeCount);
 					PlayerPrefs.Save ();
 					// retu resets the answer buttons 0.3 s later.
 					Invoke ("retu", 0.3f); 
@@ -128,11 +126,11 @@ public class AnsControl : MonoBehaviour {
             gameObject.GetComponent<Score>().headAnim();
 
             // take lives away
-            int a = PlayerPrefs.GetInt("lifeCount");
+            int lifeCount = PlayerPrefs.GetInt("lifeCount");
             // A hint costs 5, less than a wrong pick.
-            a -= 5;
-            Debug.Log(a);
-            PlayerPrefs.SetInt("lifeCount", a);
+            lifeCount -= 5;
+            Debug.Log(lifeCount);
+            PlayerPrefs.SetInt("lifeCount", lifeCount);
             PlayerPrefs.Save();
             Invoke("retu", 0.3f);
 
