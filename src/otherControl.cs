@@ -30,18 +30,17 @@ public class otherControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		lifeNum = gameObject.GetComponent<Score>().lifeString;
-		converted = (Convert.ToInt64(PlayerPrefs.GetString("endTime","4294967296")));
-		// Dividing ticks by ten million gives whole seconds, so timeDiff is seconds left; right
+		converted = Convert.ToInt64(PlayerPrefs.GetString("endTime","4294967296"));
+		// Dividing ticks by TicksPerSecond gives whole seconds, so timeDiff is seconds left; right
 		// after Die it is 180 and shows 3:00.
-		timeDiff = converted - ((DateTime.Now.Ticks)/10000000);
+		timeDiff = converted - DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 		if(PlayerPrefs.GetInt ("isDie") == 1){
 			reloadTxt.text = string.Format("{0}:{1:00}", (int)timeDiff / 60, (int)timeDiff % 60)  +" - Mins ";
 		}
 		if(reloadObj.activeSelf && timeDiff <= 0 ){
 			PlayerPrefs.SetInt("isDie",0);
 			int lifeCount = PlayerPrefs.GetInt("lifeCount");
-			int lifeC = (lifeCount + 10);
-			PlayerPrefs.SetInt("lifeCount" , lifeC);
+			PlayerPrefs.SetInt("lifeCount" , lifeCount + 10);
 			// Saved before the reload so the reloaded scene sees isDie cleared and ten more lives.
 			PlayerPrefs.Save();
 			Application.LoadLevel (Application.loadedLevel);
@@ -57,7 +56,7 @@ public class otherControl : MonoBehaviour {
 	public void Die(){
 		if(lifeNum <= 0){
 			PlayerPrefs.SetInt("isDie",1);
-			startTime = (DateTime.Now.Ticks)/10000000;
+			startTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 			// 180 seconds is the three-minute wait.
 			endTime = startTime + 180;
 			PlayerPrefs.SetString("startTime", startTime.ToString());
