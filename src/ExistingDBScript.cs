@@ -63,11 +63,11 @@ public class ExistingDBScript : MonoBehaviour {
 			}
                
 		// Any other levelN leaves ds as it was. With no earlier call it is still null here.
-		var q1s = ds.GetQuestions (num);
+		var questions = ds.GetQuestions (num);
 
 		// get data from the string...
 
-		foreach (var en in q1s) {
+		foreach (var en in questions) {
 			// If several rows share this id, the last one wins. With none, the fields keep their
 			// earlier values.
 			id = en.id;
