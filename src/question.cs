@@ -1,4 +1,3 @@
-using UnityEngine;
 using SQLite4Unity3d;
 
 public class question {
