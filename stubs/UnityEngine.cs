@@ -24,7 +24,7 @@ namespace UnityEngine
         /// <summary>Starts afresh: no objects, and the preferences read again.</summary>
         public static void Reset()
         {
-            objects.Clear(); invokes.Clear(); load = null; key = null; time = 0; Time.timeScale = 1;
+            Unload(); load = null; key = null; time = 0; Time.timeScale = 1;
             PlayerPrefs.Load();
         }
 
@@ -41,10 +41,16 @@ namespace UnityEngine
             pressed = null;
             if (load == null) return;
             int level = load is int n ? n : levels.FindIndex(l => l.name == (string)load);
-            foreach (var c in objects.SelectMany(o => o.components).Where(c => c.awoken).ToList()) Call(c, "OnDestroy");
-            objects.Clear(); invokes.Clear(); load = null;
+            Unload(); load = null;
             Application.loadedLevel = level;
             levels[level].build();
+        }
+
+        /// <summary>Destroys the scene's objects, as leaving it does.</summary>
+        static void Unload()
+        {
+            foreach (var c in objects.SelectMany(o => o.components).Where(c => c.awoken).ToList()) Call(c, "OnDestroy");
+            objects.Clear(); invokes.Clear();
         }
 
         static List<Component> Live() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList();
